@@ -1,4 +1,3 @@
-using SuperSlime_HeroCopter;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SuperSlime_HeroCopter;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -191,7 +190,7 @@ public class LevelProgressMap : MonoBehaviour
 
             if (currentSize >= nextDotSpawnPos)
             {
-                for (int i = 0; i <= (currentSize - nextDotSpawnPos) % DistanceBetweenDots; i++)
+                for (int i = 0; i <= (currentSize - nextDotSpawnPos) / DistanceBetweenDots; i++)
                 {
                     generatedDots++;
                     if (generatedDots >= dotsToGenerate)

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class AudioController : MonoBehaviour
+{
+    public static AudioController Instance;
+
+    /// <summary>
+    /// One clip per SoundType, in the enum's order; a missing clip plays nothing.
+    /// </summary>
+    public AudioClip[] Clips;
+
+    AudioSource audioSource;
+
+    void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+
+        audioSource = gameObject.GetComponent<AudioSource>();
+    }
+
+    public void PlaySound(SoundType soundType)
+    {
+        var index = (int)soundType;
+        if (index >= Clips.Length || Clips[index] == null)
+        {
+            return;
+        }
+
+        audioSource.PlayOneShot(Clips[index]);
+    }
+}
