@@ -179,10 +179,7 @@ namespace DG.Tweening
             float time = t * duration;
             foreach (var part in parts)
             {
-                if (time >= part.Key)
-                {
-                    part.Value.Goto(Math.Min(time - part.Key, part.Value.Duration()));
-                }
+                part.Value.Goto(Math.Clamp(time - part.Key, 0f, part.Value.Duration()));
             }
         }
     }

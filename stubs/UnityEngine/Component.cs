@@ -21,13 +21,11 @@ namespace UnityEngine
         public override string name
         {
             get { return owner.name; }
-            set { owner.name = value; }
         }
 
         public string tag
         {
             get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public T GetComponent<T>()

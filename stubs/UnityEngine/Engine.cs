@@ -419,11 +419,6 @@ namespace UnityEngine
             get { return Engine.UnscaledDelta; }
         }
 
-        public static float time
-        {
-            get { return (float)Engine.ScaledTime; }
-        }
-
         public static float timeSinceLevelLoad
         {
             get { return (float)Engine.LevelTime; }

@@ -76,11 +76,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Clone(original, null, false, Vector3.zero, Quaternion.identity);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return Clone(original, parent, false, Vector3.zero, Quaternion.identity);
@@ -93,7 +88,7 @@ namespace UnityEngine
 
         static T Clone<T>(T original, Transform parent, bool placed, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            var source = (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var clone = CloneTree(source, map);
             clone.name = source.name + " (Clone)";

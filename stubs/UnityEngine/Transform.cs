@@ -15,7 +15,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentValue; }
-            set { SetParent(value); }
         }
 
         public Vector3 localPosition
