@@ -105,7 +105,7 @@ public static class MainScene
         progressMap.ProgressDotExplodePrefab = explodingDot;
         progressMap.ColorSchemes = new List<ColorScheme>
         {
-            Scheme(new Color(0.05f, 0.91f, 1f), new Color(1f, 1f, 1f)),
+            Scheme(new Color(0.05f, 0.91f, 1f), new Color(1f, 0.85f, 0.2f)),
             Scheme(new Color(1f, 0.4f, 0.6f), new Color(1f, 0.9f, 0.3f))
         };
         progressMap.DistanceBetweenDots = 30f;

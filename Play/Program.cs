@@ -80,7 +80,8 @@ public static class Program
     }
 
     /// <summary>
-    /// The loaded scene runs for a second, as the start screen shows before the first touch.
+    /// The loaded scene runs a moment, as the start screen shows before the first touch: the blob
+    /// docks and the first barrel's sway comes back onto the second barrel.
     /// </summary>
     static void Settle()
     {

@@ -190,7 +190,7 @@ public class LevelProgressMap : MonoBehaviour
 
             if (currentSize >= nextDotSpawnPos)
             {
-                for (int i = 0; i <= (currentSize - nextDotSpawnPos) / DistanceBetweenDots; i++)
+                for (int i = 0; i <= (currentSize - nextDotSpawnPos) % DistanceBetweenDots; i++)
                 {
                     generatedDots++;
                     if (generatedDots >= dotsToGenerate)

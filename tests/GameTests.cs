@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CalsaLio.API;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GameTests
@@ -30,10 +31,17 @@ public class GameTests
         Assert.Null(Scene.Find<DestroyOnFirstTouch>());
         Assert.Equal(Scene.Barrel(1), Scene.Active);
         Assert.True(Scene.Blob.IsDocked);
+        Assert.Null(Scene.Top);
         Engine.Run(2f);
         Assert.Equal(new Vector3(5f, 20f, 0f), Scene.Blob.transform.position);
         var map = Scene.Find<LevelProgressMap>();
-        Assert.Equal(6, map.GetComponentsInChildren<GuiDot>().Count(d => d.GetComponent<DestroyItselfAfterDelay>() == null));
+        var dots = map.GetComponentsInChildren<GuiDot>().Where(d => d.GetComponent<DestroyItselfAfterDelay>() == null).ToArray();
+        Assert.Equal(6, dots.Length);
+        Assert.True(dots[0].transform.GetChild(0).GetComponent<Image>().color == map.ColorSchemes[0].SecondaryColor);
+        Assert.True(dots[5].transform.GetChild(0).GetComponent<Image>().color == Color.white);
+
+        // The last dot is big and warns of the boss at the level's end.
+        Assert.Single(map.GetComponentsInChildren<TMPro.TextMeshProUGUI>());
     }
 
     [Fact]
@@ -101,6 +109,8 @@ public class GameTests
         Assert.True(Scene.Barrel(5).BossBarrel);
         Assert.True(boss.transform.position == (Scene.Barrel(4).transform.position + Scene.Barrel(5).transform.position) / 2f);
         Assert.True(GUIMessageManager.Instance.BossFightMessage.activeSelf);
+        Engine.Run(0.5f);
+        Assert.True(Scene.Barrel(4).BarrelMovement.RotationMaxAngle < 25f);
 
         // Flying past it scores the boss's worth.
         var score = Score.Instance.CurrentScore;
@@ -114,6 +124,7 @@ public class GameTests
         Assert.NotNull(Scene.Find<LevelProgressFadeOut>());
         Engine.Run(2f);
         Assert.True(boss == null);
+        Assert.Null(Scene.Find<LevelProgressFadeOut>());
         Assert.True(Scene.Barrel(6).transform.localScale == Vector3.one * 0.9f);
         Assert.Equal(35f, Scene.Barrel(6).BarrelMovement.RotationMaxAngle);
     }
@@ -163,7 +174,7 @@ public class GameTests
         // The developer action turns it off and stores the choice.
         HApi.Development.Run("Toggle lava (current: True)");
         Assert.False(Settings.Instance.UseLava);
-        Assert.Equal(0, PlayerPrefs.GetInt("LavaEnabled"));
+        Assert.Equal(0, PlayerPrefs.GetInt("LavaEnabled", 1));
         Assert.Contains("Toggle lava (current: False)", HApi.Development.Actions);
         Assert.DoesNotContain("Toggle lava (current: True)", HApi.Development.Actions);
     }
@@ -177,6 +188,7 @@ public class GameTests
         Assert.True(GameController.Instance.IsGameOver);
         Assert.False(Scene.Blob.GetComponent<CircleCollider2D>().enabled);
         Assert.False(Scene.Barrel(2).BarrelMovement.enabled);
+        Assert.Null(Scene.Find<DisableOnGameOver>());
 
         // Touches are ignored while dead.
         var position = Scene.Blob.transform.position;
@@ -232,6 +244,7 @@ public class GameTests
         Scene.Load();
         var toggler = Scene.Find<BackgroundToggler>();
         var next = toggler.ColorSchemes[1];
+        Assert.False(toggler.Circle.activeSelf);
         toggler.NextBackground();
         Assert.True(toggler.Circle.activeSelf);
         Engine.Run(3f);
@@ -259,6 +272,7 @@ public class GameTests
         Assert.True(barrel.GetComponentInChildren<GlowManager>().GlowStars.activeSelf);
         Assert.True(barrel.GetComponentInChildren<EdgeSplash>().ParticlesIn[0].isPlaying);
         Assert.True(barrel.GetComponentInChildren<Water>(true).gameObject.activeSelf);
+        Assert.All(barrel.CollidersOuter, c => Assert.False(c.enabled));
         Assert.Contains(Scene.Blob.GetComponentInChildren<Animator>().CurrentState, Scene.Blob.GetComponentInChildren<BlobFace>().PerfectAnimations);
         Assert.False(Scene.Blob.Body.gameObject.activeSelf);
         Engine.Run(0.5f);

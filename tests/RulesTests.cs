@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -80,6 +81,19 @@ public class RulesTests
         pattern.MovementType = type;
         pattern.MovementSpeed = speed;
         return pattern;
+    }
+
+    [Fact]
+    public void MapSpawnsADotPerBarrelWhateverTheFrameRate()
+    {
+        Scene.Load();
+        var map = Scene.Find<LevelProgressGUI>().transform.GetChild(0).gameObject;
+        map.SetActive(true);
+        for (int i = 0; i < 5; i++)
+        {
+            Engine.Frame(0.4f);
+        }
+        Assert.Equal(6, map.GetComponentsInChildren<GuiDot>().Count(d => d.GetComponent<DestroyItselfAfterDelay>() == null));
     }
 
     [Fact]
