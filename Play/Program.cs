@@ -102,6 +102,14 @@ public static class Program
             Time.timeSinceLevelLoad, Score.Instance.CurrentScore, HApi.Gameplay.GetBestScore(),
             LevelController.Instance.CurrentLevelNumber, state, blob.transform.position.x, blob.transform.position.y,
             Barrel.BarrelCount, lava == null ? "off" : lava.transform.GetChild(0).position.y.ToString("0.0", CultureInfo.InvariantCulture));
+        var active = BarrelController.Instance.ActiveBarrel;
+        var next = active == null ? null : BarrelController.Instance.GetNextBarrel(active);
+        if (blob.IsDocked && next != null)
+        {
+            // Where the barrel points, against the way to the next barrel.
+            var aim = DegreeHelper.DegreeBetween(active.transform.position, next.transform.position);
+            status += string.Format(CultureInfo.InvariantCulture, " | aim {0:+0;-0;0} deg", Mathf.DeltaAngle(aim, active.transform.eulerAngles.z));
+        }
         if (map != null)
         {
             status += " | map " + map.GetComponentsInChildren<GuiDot>().Count(d => d.transform.parent == map.transform && d.GetComponent<DestroyItselfAfterDelay>() == null) + " dots";
