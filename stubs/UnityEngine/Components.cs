@@ -71,7 +71,7 @@ namespace UnityEngine
         /// </summary>
         public static Camera main
         {
-            get { return Engine.Collect<Camera>(true).Find(c => c.enabled && c.tag == "MainCamera"); }
+            get { return Engine.Collect<Camera>().Find(c => c.enabled && c.tag == "MainCamera"); }
         }
 
         public Vector3 WorldToViewportPoint(Vector3 position)

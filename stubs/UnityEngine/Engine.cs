@@ -76,19 +76,22 @@ namespace UnityEngine
             }
         }
 
-        internal static List<T> Collect<T>(bool activeOnly)
+        /// <summary>
+        /// The components of type T on the active objects of the scene, in hierarchy order.
+        /// </summary>
+        internal static List<T> Collect<T>()
         {
             var found = new List<T>();
             foreach (var root in Roots.ToArray())
             {
-                Collect(root, found, activeOnly);
+                Collect(root, found);
             }
             return found;
         }
 
-        static void Collect<T>(GameObject go, List<T> found, bool activeOnly)
+        static void Collect<T>(GameObject go, List<T> found)
         {
-            if (activeOnly && !go.activeSelf)
+            if (!go.activeSelf)
             {
                 return;
             }
@@ -101,7 +104,7 @@ namespace UnityEngine
             }
             foreach (var child in go.transform.children)
             {
-                Collect(child.gameObject, found, activeOnly);
+                Collect(child.gameObject, found);
             }
         }
 
@@ -111,7 +114,7 @@ namespace UnityEngine
             while (any)
             {
                 any = false;
-                foreach (var behaviour in Collect<MonoBehaviour>(true))
+                foreach (var behaviour in Collect<MonoBehaviour>())
                 {
                     if (!behaviour.started && behaviour.live)
                     {
@@ -125,7 +128,7 @@ namespace UnityEngine
 
         static void Broadcast(string message)
         {
-            foreach (var behaviour in Collect<MonoBehaviour>(true))
+            foreach (var behaviour in Collect<MonoBehaviour>())
             {
                 if (behaviour.started && behaviour.live)
                 {

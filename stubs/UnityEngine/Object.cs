@@ -66,7 +66,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (var component in Engine.Collect<Component>(true))
+            foreach (var component in Engine.Collect<Component>())
             {
                 if (component is T found)
                 {

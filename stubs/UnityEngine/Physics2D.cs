@@ -12,14 +12,14 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (var body in Engine.Collect<Rigidbody2D>(true))
+            foreach (var body in Engine.Collect<Rigidbody2D>())
             {
                 body.velocity += body.force / body.mass * dt + gravity * body.gravityScale * dt;
                 body.force = Vector2.zero;
                 body.transform.position += (Vector3)(body.velocity * dt);
             }
 
-            var colliders = Engine.Collect<Collider2D>(true).FindAll(c => c.Live);
+            var colliders = Engine.Collect<Collider2D>().FindAll(c => c.Live);
             var bodies = colliders.ConvertAll(c => c.GetComponentInParent<Rigidbody2D>());
             foreach (var pair in new List<(int, int)>(touching.Keys))
             {
