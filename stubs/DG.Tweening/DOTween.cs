@@ -14,8 +14,6 @@ namespace DG.Tweening
 
     public enum LogBehaviour
     {
-        Default,
-        Verbose,
         ErrorsOnly
     }
 

@@ -12,10 +12,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
             : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, true)
         {

@@ -44,7 +44,7 @@ namespace UnityEngine.Playables
 
         public T Resolve(IExposedPropertyTable resolver)
         {
-            var value = resolver == null ? null : resolver.GetReferenceValue(exposedName, out _);
+            var value = resolver == null || exposedName == null ? null : resolver.GetReferenceValue(exposedName, out _);
             return (value ?? defaultValue) as T;
         }
     }
@@ -113,8 +113,6 @@ namespace UnityEngine.Timeline
     {
         public enum MediaType
         {
-            Animation,
-            Audio,
             Script
         }
     }

@@ -26,7 +26,6 @@ namespace UnityEngine
         public Quaternion localRotation
         {
             get { return localRotationValue; }
-            set { localRotationValue = value; }
         }
 
         public Vector3 localScale

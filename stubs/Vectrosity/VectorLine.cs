@@ -8,25 +8,17 @@ namespace Vectrosity
 {
     public enum LineType
     {
-        Continuous,
-        Discrete,
-        Points
+        Continuous
     }
 
     public enum Joins
     {
-        Fill,
-        Weld,
         None
     }
 
     public enum EndCap
     {
-        Front,
-        Back,
-        Both,
-        Mirror,
-        None
+        Mirror
     }
 
     public class VectorLine
