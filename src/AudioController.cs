@@ -5,7 +5,7 @@ public class AudioController : MonoBehaviour
     public static AudioController Instance;
 
     /// <summary>
-    /// One clip per SoundType, in the enum's order; a missing clip plays nothing.
+    /// One clip per SoundType, in the enum's order.
     /// </summary>
     public AudioClip[] Clips;
 
@@ -27,12 +27,6 @@ public class AudioController : MonoBehaviour
 
     public void PlaySound(SoundType soundType)
     {
-        var index = (int)soundType;
-        if (index >= Clips.Length || Clips[index] == null)
-        {
-            return;
-        }
-
-        audioSource.PlayOneShot(Clips[index]);
+        audioSource.PlayOneShot(Clips[(int)soundType]);
     }
 }

@@ -84,11 +84,14 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         /// <summary>
-        /// The speaker's stand-in: the clip's name as a line of output.
+        /// The speaker's stand-in: the clip's name as a line of output; as in Unity, no clip plays nothing.
         /// </summary>
         public void PlayOneShot(AudioClip clip)
         {
-            Console.WriteLine("[sound] " + clip.name);
+            if (clip != null)
+            {
+                Console.WriteLine("[sound] " + clip.name);
+            }
         }
     }
 
