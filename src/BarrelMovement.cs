@@ -216,7 +216,7 @@ public class BarrelMovement : MonoBehaviour
     {
         if (barrel == null)
         {
-            return transform.rotation.z;
+            return transform.eulerAngles.z;
         }
         return DegreeHelper.DegreeBetween(this.transform.position, barrel.transform.position);
     }

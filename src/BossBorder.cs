@@ -12,7 +12,7 @@ public class BossBorder : MonoBehaviour
     {
         var b = other.gameObject.GetComponent<Blob>();
         // A docked blob touching the border survives, and any other contact ends the game.
-        if (b.IsDocked) return;
+        if (b != null && b.IsDocked) return;
         GameController.Instance.GameOver(true);
     }
 }

@@ -13,6 +13,8 @@ public class CameraColor : MonoBehaviour
 
     public void SetColor(Color color)
     {
+        // A fade still running toward an older colour stops here.
+        StopAllCoroutines();
         StartCoroutine(SmoothColorSwitch(color));
     }
 

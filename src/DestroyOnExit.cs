@@ -23,4 +23,9 @@ using UnityEngine;
         {
             Destroy(gameObject);
         }
+
+        void OnDestroy()
+        {
+            GameController.Instance.OnGameOver -= OnGameOver;
+        }
     }

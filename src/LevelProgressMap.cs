@@ -217,7 +217,8 @@ public class LevelProgressMap : MonoBehaviour
             return;
         }
 
-        GameObject oldProgressMap = Instantiate(new GameObject("OldProgress", typeof(RectTransform)), rect);
+        GameObject oldProgressMap = new GameObject("OldProgress", typeof(RectTransform));
+        oldProgressMap.transform.SetParent(rect, false);
         Instantiate(progressLine.gameObject, oldProgressMap.transform);
 
         for (int i = 0; i < dots.Count; i++)

@@ -47,7 +47,8 @@ public class LinkedLister<T>
         }
         currentPointIndex++;
 
-        currentNode = listEnumeratingForward ? currentNode.Next : currentNode.Previous;
+        // A list of one item has no neighbour, so that item repeats.
+        currentNode = (listEnumeratingForward ? currentNode.Next : currentNode.Previous) ?? currentNode;
         return currentNode.Value;
     }
 }

@@ -42,8 +42,8 @@ public class MovementPathRenderer : MonoBehaviour
             movementLine = new VectorLine("LineForBarrel" + barrel.BarrelId, linePoints, RenderTexture, 2f, LineType.Continuous, Joins.None);
         }
         movementLine.color = LineColor;
-        movementLine.textureScale = 1f;
-        movementLine.lineWidth = TextureScale;
+        movementLine.textureScale = TextureScale;
+        movementLine.lineWidth = 1f;
         movementLine.textureOffset = TextureOffset;
         movementLine.Draw3D();
 

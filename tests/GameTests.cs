@@ -143,6 +143,9 @@ public class GameTests
         Scene.Until(() => !boss.GetComponent<BossMovement>().enabled);
         Assert.True(Vector3.Distance(Scene.Blob.transform.position, boss.transform.position) < 1f);
         Assert.Contains("GREAT! +10", Scene.Messages);
+        Engine.Run(2f);
+        Assert.True(boss == null);
+        Assert.All(GameController.Instance.OnGameOver.GetInvocationList(), d => Assert.True((UnityEngine.Object)d.Target != null));
 
         // Its border ends the run.
         Scene.Load();
@@ -158,6 +161,17 @@ public class GameTests
         Scene.Load(setup: () => Settings.Instance.SuperSlimeCustomConfig.BossFightsEnabled = false);
         Scene.ToBoss();
         Assert.Null(Scene.Find<Boss>());
+
+        // Any other body striking a border ends it too, and the boss leaves no game-over handler.
+        Scene.Load();
+        Scene.ToBoss();
+        var rock = new GameObject("Rock", typeof(Rigidbody2D), typeof(CircleCollider2D));
+        rock.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        rock.transform.position = Scene.Find<BossBorder>().transform.position;
+        Engine.Frame(Scene.Frame);
+        Assert.True(GameController.Instance.IsGameOver);
+        Assert.True(Scene.Find<Boss>() == null);
+        Assert.All(GameController.Instance.OnGameOver.GetInvocationList(), d => Assert.True((UnityEngine.Object)d.Target != null));
     }
 
     [Fact]
@@ -253,7 +267,10 @@ public class GameTests
         Assert.True(toggler.MacekMaterial.color == next.SecondaryColor);
         Assert.True(toggler.PrimaryBackground.color.a > 0.99f);
 
+        // A new colour given mid-fade wins.
         var red = new Color(1f, 0f, 0f);
+        CameraController.Instance.CameraColor.SetColor(new Color(0f, 0f, 1f));
+        Engine.Frame(Scene.Frame);
         CameraController.Instance.CameraColor.SetColor(red);
         Engine.Run(3f);
         Assert.True(Camera.main.backgroundColor == new Color(1f, 0f, 0f, 0f));

@@ -221,6 +221,7 @@ public class PartsTests
         Assert.Equal(new[] { 0, 1, 2, 2, 2 }, Pulls(new ListLooper<int>(items, ListLooper<int>.LoopType.OneWayForward).Pull, 5));
 
         Assert.Equal(new[] { 1, 2, 3, 2, 1, 2 }, Pulls(new LinkedLister<int>(new LinkedList<int>(new[] { 1, 2, 3 })).Pull, 6));
+        Assert.Equal(new[] { 7, 7, 7 }, Pulls(new LinkedLister<int>(new LinkedList<int>(new[] { 7 })).Pull, 3));
         Assert.Throws<UnityException>(() => new LinkedLister<int>(new LinkedList<int>()));
 
         Assert.Equal(0f, DegreeHelper.DegreeBetween(Vector3.zero, Vector3.up), 3);

@@ -88,6 +88,11 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this);
+        }
+
         internal override void OnEnabledChanged()
         {
             if (awoken && gameObject.activeInHierarchy)

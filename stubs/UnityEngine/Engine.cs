@@ -359,7 +359,7 @@ namespace UnityEngine
             routines.RemoveAll(c => c.done);
         }
 
-        static void StopCoroutines(MonoBehaviour owner)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var coroutine in routines)
             {
