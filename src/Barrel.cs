@@ -50,7 +50,7 @@ public class Barrel : MonoBehaviour
         get; set;
     }
 
-    public GameObject reveivedObject
+    public GameObject ReceivedObject
     {
         get;
         private set;
@@ -103,12 +103,12 @@ public class Barrel : MonoBehaviour
         DisableColliders();
         Arrows.SetActive(false);
 
-        reveivedObject = other.gameObject;
-        blob = reveivedObject.gameObject.GetComponent<Blob>();
+        ReceivedObject = other.gameObject;
+        blob = ReceivedObject.gameObject.GetComponent<Blob>();
         blob.Dock(this);
-        var receivedObjectbody = reveivedObject.GetComponent<Rigidbody2D>();
+        var receivedObjectBody = ReceivedObject.GetComponent<Rigidbody2D>();
         // Zeroing velocity stops the blob's flight momentum from carrying into the next throw.
-        receivedObjectbody.velocity = Vector2.zero;
+        receivedObjectBody.velocity = Vector2.zero;
 
         var nextBarrel = BarrelController.Instance.GetNextBarrel(this).GetComponent<Barrel>();
         BarrelMovement.Activate(nextBarrel);
@@ -200,7 +200,7 @@ public class Barrel : MonoBehaviour
         TouchController.Instance.Input.OnTouch -= Throw;
 
         // Guards a touch on a barrel that subscribed but never received the blob.
-        if (reveivedObject == null)
+        if (ReceivedObject == null)
         {
             Debug.Log("This barrel has no blob to throw");
             return;
@@ -233,7 +233,7 @@ public class Barrel : MonoBehaviour
 
     void ThrowTheBlob()
     {
-        var body = reveivedObject.GetComponent<Rigidbody2D>();
+        var body = ReceivedObject.GetComponent<Rigidbody2D>();
         body.AddForce(transform.up * ThrowForce);
     }
 

@@ -16,7 +16,7 @@ public class BarrelBorder : MonoBehaviour
     {
         // Once a blob was received this rim component removes itself; Destroy takes effect after
         // this frame.
-        if (barrel.reveivedObject != null)
+        if (barrel.ReceivedObject != null)
         {
             Destroy(this);
         }

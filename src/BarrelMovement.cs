@@ -155,7 +155,7 @@ public class BarrelMovement : MonoBehaviour
 
         // Without a blob the barrel turns toward the previous barrel at 100 degrees per second to
         // face the incoming blob.
-        if (barrel.reveivedObject == null)
+        if (barrel.ReceivedObject == null)
         {
             if (prevBarrel == null)
             {
