@@ -23,7 +23,7 @@ public class BackgroundToggler : MonoBehaviour
 
 
     private ColorSmoothSwitcher primaryBackgroundColorSwitcher;
-    private new RectTransform canvasRect;
+    private RectTransform canvasRect;
     private RectTransform circleTransform;
     private SpriteRenderer circleSpriteRenderer;
 

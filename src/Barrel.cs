@@ -104,7 +104,7 @@ public class Barrel : MonoBehaviour
         Arrows.SetActive(false);
 
         ReceivedObject = other.gameObject;
-        blob = ReceivedObject.gameObject.GetComponent<Blob>();
+        blob = ReceivedObject.GetComponent<Blob>();
         blob.Dock(this);
         var receivedObjectBody = ReceivedObject.GetComponent<Rigidbody2D>();
         // Zeroing velocity stops the blob's flight momentum from carrying into the next throw.
@@ -266,7 +266,7 @@ public class Barrel : MonoBehaviour
             yield return new WaitForSeconds(seconds / 2);
         }
 
-        gameObject.GetComponentsInChildren<SpriteFader>().OfType<SpriteFader>().ToList().ForEach(s => s.Fade());
+        gameObject.GetComponentsInChildren<SpriteFader>().ToList().ForEach(s => s.Fade());
         water.SetActive(false);
         yield return new WaitForSeconds(seconds / 2);
         // The path line and end caps are not children of this barrel and must be destroyed

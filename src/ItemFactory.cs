@@ -46,8 +46,7 @@ public class ItemFactory : MonoBehaviour
             throw new UnityException("No barrel prefabs");
         }
 
-        var barrel = ListHelper.GetRandomItem(BarrelPrefabs);
-        return barrel;
+        return ListHelper.GetRandomItem(BarrelPrefabs);
     }
 
     public MovementPattern GetMovementPattern()
@@ -57,8 +56,6 @@ public class ItemFactory : MonoBehaviour
             throw new UnityException("No barrel prefabs");
         }
 
-        MovementPattern pattern;
-
         // The level decides the pattern type; a type missing from the dictionary only logs here
         // before the lookup throws.
         var nextPattern = LevelController.Instance.NextMovementPattern();
@@ -66,8 +63,6 @@ public class ItemFactory : MonoBehaviour
         {
             Debug.Log("Pattern not in dict: " + nextPattern);
         }
-        pattern = movementPatternsDict[nextPattern];
-
-        return pattern;
+        return movementPatternsDict[nextPattern];
     }
 }

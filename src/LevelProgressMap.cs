@@ -47,7 +47,7 @@ public class LevelProgressMap : MonoBehaviour
         LevelController.Instance.OnLevelChanged += RefreshForLevelChange;
         LevelController.Instance.OnBarrelChanged += HighlightDot;
 
-        dotExploded = Instantiate((GameObject)ProgressDotExplodePrefab.gameObject, transform);
+        dotExploded = Instantiate(ProgressDotExplodePrefab.gameObject, transform);
         dotExploded.SetActive(false);
 
         FirstRefresh();
@@ -125,14 +125,13 @@ public class LevelProgressMap : MonoBehaviour
     /// </summary>
     void SpawnDot(bool big)
     {
-        GameObject newDot = (GameObject)Instantiate((GameObject)ProgressDotPrefab.gameObject, transform);
+        GameObject newDot = Instantiate(ProgressDotPrefab.gameObject, transform);
         GuiDot guiDot = newDot.GetComponent<GuiDot>();
         RectTransform newRect = newDot.GetComponent<RectTransform>();
         newRect.anchoredPosition = new Vector2(nextDotPosition, 0);
         if (big)
         {
-            Vector3 localScale = newRect.localScale * 1.3f;
-            newRect.localScale = localScale;
+            newRect.localScale *= 1.3f;
             if (Settings.Instance.SuperSlimeCustomConfig.BossFightsEnabled
                     && LevelController.Instance.CurrentLevel.BossAtLevelEnd)
             {

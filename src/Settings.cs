@@ -56,7 +56,7 @@ public class Settings : MonoBehaviour
         }
         else
         {
-            UseLava = PlayerPrefs.GetInt("LavaEnabled") == 1 ? true : false;
+            UseLava = PlayerPrefs.GetInt("LavaEnabled") == 1;
         }
     }
 

@@ -9,12 +9,7 @@ namespace DeviseDisplay
         {
             get 
             {
-                float factor = 1;
-    
-                // The initial 1 is always overwritten by the Android density value.
-                factor = DisplayMetricsAndroid.Density;
- 
-                return factor;
+                return DisplayMetricsAndroid.Density;
             }
         }       
     }
