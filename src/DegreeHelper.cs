@@ -10,10 +10,10 @@ public class DegreeHelper
         float opposite = pos2.y - pos1.y;
         // Equal points give a zero distance and a division by zero.
         float hypotenuse = Vector3.Distance(pos1, pos2);
-        float cosValue = opposite / hypotenuse;
-        float arcSinValue = Mathf.Asin(cosValue);
+        float sinValue = opposite / hypotenuse;
+        float arcSinValue = Mathf.Asin(sinValue);
         // E.g. a target straight up gives asin(1) = 90 degrees, so the result is 0.
-        float degreeValue = 180 / Mathf.PI * arcSinValue;
+        float degreeValue = Mathf.Rad2Deg * arcSinValue;
         return (90 - degreeValue) * moveDir;
     }
 

@@ -68,42 +68,42 @@ public class VectorHelper
 	/// </summary>
 	public static Vector3 GetCenterOfWeight(List<Vector3> list)
 	{
-		var centerOfWeigth = new Vector3();
+		var centerOfWeight = new Vector3();
 
 		if (list.Count == 0)
 		{
-			return centerOfWeigth;
+			return centerOfWeight;
 		}
 
 		foreach (var vector in list)
 		{
-			centerOfWeigth.x += vector.x;
-			centerOfWeigth.y += vector.y;
-			centerOfWeigth.z += vector.z;
+			centerOfWeight.x += vector.x;
+			centerOfWeight.y += vector.y;
+			centerOfWeight.z += vector.z;
 		}
 
-		centerOfWeigth /= list.Count;
+		centerOfWeight /= list.Count;
 
-		return centerOfWeigth;
+		return centerOfWeight;
 	}
 
 	public static Vector2 GetCenterOfWeight(List<Vector2> list)
 	{
-		var centerOfWeigth = new Vector2();
+		var centerOfWeight = new Vector2();
 
 		if (list.Count == 0)
 		{
-			return centerOfWeigth;
+			return centerOfWeight;
 		}
 
 		foreach (var vector in list)
 		{
-			centerOfWeigth.x += vector.x;
-			centerOfWeigth.y += vector.y;
+			centerOfWeight.x += vector.x;
+			centerOfWeight.y += vector.y;
 		}
 
-		centerOfWeigth /= list.Count;
+		centerOfWeight /= list.Count;
 
-		return centerOfWeigth;
+		return centerOfWeight;
 	}
 }
